@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class musicplay : MonoBehaviour
+{
+    public musicplay()
+    {
+    }
+
+    public virtual void Start()
+    {
+        ((AudioSource) this.GetComponent<AudioSource>()).Stop();
+
+        music_on();
+    }
+
+    public virtual void music_on()
+    {
+        if (PlayerPrefs.GetInt("sound") == 1)
+            ((AudioSource) this.GetComponent<AudioSource>()).Play();
+         else            ((AudioSource) this.GetComponent<AudioSource>()).Stop();
+    }
+
+    public virtual void music_off()
+    {
+        if (PlayerPrefs.GetInt("sound") == 0)
+            ((AudioSource) this.GetComponent<AudioSource>()).Stop();
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+[Serializable]
+public enum Status
+{
+    Single_player = 0,
+    Double_player = 1,
+}
+
+[Serializable]
+public enum User
+{
+    first_user = 0,
+    seconds_user = 1,
+}

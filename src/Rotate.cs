@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class Rotate : MonoBehaviour{
+	public int speed = 10;
+
+	public virtual  void  Start (){
+		return;
+	}
+
+	public virtual void Update (){
+		float angleY = transform.rotation.eulerAngles.y + (speed * Time.deltaTime);
+		Quaternion rotation = transform.rotation;
+		Vector3 euler = (rotation).eulerAngles;
+		float newY = euler.y = angleY;
+		Vector3 newEuler;
+		rotation.eulerAngles = newEuler = euler;
+		Quaternion newRotation;
+		transform.rotation = newRotation = rotation;
+		return;
+	}
+    public virtual  void  Main (){}
+
+}
