@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum ButtonKind { Resume, Pause, Mainmenu, replay, next, facebook };
-
 public class Pause :MonoBehaviour {
     public ButtonKind btnsType= ButtonKind.Mainmenu;
 

@@ -44,7 +44,6 @@ public class selectball : MonoBehaviour {
 	void  action_up (){
 		
 		
-		PlayerPrefs.SetInt("isunlockball"+ball_no,1);
 		
 	
 	for (int i = 0; i < 6; i++) {

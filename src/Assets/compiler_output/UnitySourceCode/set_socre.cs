@@ -1,6 +1,13 @@
 using System;
 
 [Serializable]
+public class set_socre
+{
+    [NonSerialized]
+    public static Status play_status;
+}
+
+[Serializable]
 public enum Status
 {
     Single_player = 0,

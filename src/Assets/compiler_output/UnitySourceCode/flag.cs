@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class flag : MonoBehaviour
+{
+    public Texture2D[] flages_texture2d;
+
+    public virtual void resetflage()
+    {
+        ((GUITexture) this.GetComponent<GUITexture>()).texture = (Texture) flages_texture2d[PlayerPrefs.GetInt("playerteam")];
+    }
+}
