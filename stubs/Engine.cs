@@ -164,6 +164,7 @@ namespace UnityEngine
             touching.Clear();
             PlayerPrefs.DeleteAll();
             Input.Clear();
+            Input.mousePosition = new Vector3();
             pendingLevel = null;
             quit = false;
             Time.time = 0;
@@ -186,7 +187,7 @@ namespace UnityEngine
             foreach (var b in behaviours.Where(b => b.gameObject.activeInHierarchy)) Call(b, "Update");
             foreach (var r in routines.ToList())
             {
-                if (!routines.Contains(r) || r.frame == frameCount || Time.time < r.until) continue;
+                if (r.frame == frameCount || Time.time < r.until) continue;
                 routines.Remove(r);
                 if (r.owner.gameObject.activeInHierarchy) Step(r.owner, r.routine);
             }
