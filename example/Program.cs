@@ -77,8 +77,9 @@ public static class Program
                 for (int n = 0; n < number[0] * 600 && Time.time < end - 1e-4f; n++) Engine.Frame();
                 return;
             case "show":
-                if ((go = Find(arg, false)) != null) Engine.Frame();
-                if (go != null) Show(go);
+                if ((go = Find(arg, false)) == null) return;
+                Engine.Frame();
+                Show(go);
                 return;
             case "prefs":
                 Engine.Frame();

@@ -136,7 +136,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
     }
 
     public class WaitForSeconds
@@ -159,9 +159,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            objects.Clear();
-            routines.Clear();
-            touching.Clear();
+            DropScene();
             PlayerPrefs.DeleteAll();
             Input.Clear();
             Input.mousePosition = new Vector3();
@@ -196,11 +194,16 @@ namespace UnityEngine
             {
                 var level = pendingLevel;
                 pendingLevel = null;
-                objects.Clear();
-                routines.Clear();
-                touching.Clear();
+                DropScene();
                 load(level);
             }
+        }
+
+        static void DropScene()
+        {
+            objects.Clear();
+            routines.Clear();
+            touching.Clear();
         }
 
         // A name, or a "parent/child" path; only active objects unless the host asks for all.
@@ -231,7 +234,7 @@ namespace UnityEngine
         {
             try
             {
-                if (m.Invoke(c, args) is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine);
+                if (m.Invoke(c, args) is IEnumerator routine && c is MonoBehaviour mb) Step(mb, routine);
             }
             catch (TargetInvocationException e)
             {
@@ -242,9 +245,7 @@ namespace UnityEngine
         static void Report(Component c, string method, Exception e) =>
             Console.WriteLine("exception in " + c.GetType().Name + "." + method + ": " + e.GetType().Name + ": " + e.Message);
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine) => Step(owner, routine);
-
-        static void Step(MonoBehaviour owner, IEnumerator routine)
+        internal static void Step(MonoBehaviour owner, IEnumerator routine)
         {
             try
             {
