@@ -101,6 +101,7 @@ public partial class throwAllBall : MonoBehaviour{
 			no_ticket = UnityEngine.Random.Range(2, 6);
 		extra_ticket.transform.position = new Vector3((extraballposition[no_ticket]).transform.position.x, (extraballposition[no_ticket]).transform.position.y + 1.5f, (extraballposition[no_ticket]).transform.position.z);
 		randdom_multiple = 50;
+		no_extraball = 50;
 		return;
 	}
 
@@ -182,6 +183,7 @@ public partial class throwAllBall : MonoBehaviour{
 		text_ticket.text = RuntimeServices.op_Addition(String.Empty, total_ticket);
 		text_ticket1.text = RuntimeServices.op_Addition(String.Empty, total_ticket);
 		int alltickets = total_ticket + PlayerPrefs.GetInt("alltickets");
+		PlayerPrefs.SetInt("alltickets", alltickets);
 		text_totalticket.text = RuntimeServices.op_Addition(String.Empty, alltickets);
 		text_totalticket1.text = RuntimeServices.op_Addition(String.Empty, alltickets);
 		return;
@@ -354,6 +356,7 @@ public partial class throwAllBall : MonoBehaviour{
 				yield return new UnityEngine.WaitForSeconds(1.03f);
 				Time.timeScale = 1.0f;
 				yield return new UnityEngine.WaitForSeconds(1.5f);
+				if (completbool) yield break;
 				gameover.active = true;
 				if (PlayerPrefs.GetInt("sound") == 1)
 					GetComponent<AudioSource>().PlayOneShot(audio_gameover);

@@ -63,6 +63,19 @@ public class GameTests : Host
     }
 
     [Fact]
+    public void ExtraBallLeftFromAnEarlierGameGivesNoBall()
+    {
+        Level(2);
+        Throw(0);
+        Throw(0);
+        int hole = throwAllBall.no_extraball;
+        Run("click Pause", "click Mainmenu");
+        Level(1);
+        Throw(hole);
+        Assert.Equal("3", Text("text_totalball"));
+    }
+
+    [Fact]
     public void ReachingTheTargetCompletesTheLevel()
     {
         Level(1);
@@ -74,6 +87,23 @@ public class GameTests : Host
         Assert.Equal("200", Text("complete/best score"));
         Assert.Equal(200, Pref("highscore"));
         Assert.Equal(1, Pref("levels"));
+    }
+
+    [Fact]
+    public void LastBallThatReachesTheTargetCompletesWithoutGameOverAndSavesTheTickets()
+    {
+        PlayerPrefs.SetInt("alltickets", 10);
+        Level(1);
+        Throw(throwAllBall.no_ticket);
+        Throw(0);
+        Throw(6);
+        Assert.False(Active("complete"));
+        Assert.Contains("Gameover", Throw(6));
+        Run("wait 4");
+        Assert.True(Active("complete"));
+        Assert.False(Active("pausewindow"));
+        Assert.Equal(10 + Game.total_ticket, Pref("alltickets"));
+        Assert.Equal((10 + Game.total_ticket).ToString(), Text("complete/total tickets"));
     }
 
     [Fact]
