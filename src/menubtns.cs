@@ -161,7 +161,7 @@ public class menubtns : MonoBehaviour
             case Btn.play_sinple_player:
                 ((GameObject) this.gameobject).active = true;
 
-                set_socre.play_status = Status.Single_player;
+                set_score.play_status = Status.Single_player;
 
                 Application.LoadLevel("GamePlay 1");
 
@@ -169,7 +169,7 @@ public class menubtns : MonoBehaviour
             case Btn.play_double_player:
                 ((GameObject) this.gameobject).active = true;
 
-                set_socre.play_status = Status.Double_player;
+                set_score.play_status = Status.Double_player;
 
                 Application.LoadLevel("GamePlay 1");
 

@@ -381,10 +381,10 @@ public partial class throwAllBall : MonoBehaviour{
 			facebook_btn.active = true;
 		}
 	}
-	public virtual  bool checkLimit(Vector3 curserPosition)
+	public virtual  bool checkLimit(Vector3 cursorPosition)
     {
 		bool status = false;
-		if (curserPosition.x > minLimitX && curserPosition.x < maxLimitX && curserPosition.y > minLimitY && curserPosition.y < maxLimitY)
+		if (cursorPosition.x > minLimitX && cursorPosition.x < maxLimitX && cursorPosition.y > minLimitY && cursorPosition.y < maxLimitY)
 		{
 			status = true;
 		}

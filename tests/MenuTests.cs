@@ -162,8 +162,8 @@ public class MenuTests : Host
     public void GameModesSetThePlayStatusAndLoadTheGame()
     {
         Assert.Contains("scene GamePlay 1", Run("load Select_player_mode", "click single player"));
-        Assert.Equal(Status.Single_player, set_socre.play_status);
+        Assert.Equal(Status.Single_player, set_score.play_status);
         Run("load Select_player_mode", "click double player");
-        Assert.Equal(Status.Double_player, set_socre.play_status);
+        Assert.Equal(Status.Double_player, set_score.play_status);
     }
 }

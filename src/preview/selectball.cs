@@ -75,8 +75,8 @@ public class selectball : MonoBehaviour {
 
 
 void set_gobject(){
-		int b =PlayerPrefs.GetInt("isunlockball"+ball_no);
-		Debug.Log("abc  "+b+"ball_no  "+ball_no);
+		int unlocked =PlayerPrefs.GetInt("isunlockball"+ball_no);
+		Debug.Log("abc  "+unlocked+"ball_no  "+ball_no);
 		if(PlayerPrefs.GetInt("isunlockball"+ball_no)==1){
 			
 					btn_buy.active=false;

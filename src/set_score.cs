@@ -1,7 +1,7 @@
 using System;
 
 [Serializable]
-public class set_socre
+public class set_score
 {
     [NonSerialized]
     public static Status play_status;
