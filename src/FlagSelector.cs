@@ -49,14 +49,14 @@ public class FlagSelector : MonoBehaviour
     public virtual void btn_sound()
     {
         if (PlayerPrefs.GetInt("sound") == 1)
-            ((AudioSource) this.GetComponent<AudioSource>()).PlayOneShot(click_BtnSound);
+            GetComponent<AudioSource>().PlayOneShot(click_BtnSound);
     }
 
     public virtual void swipe_sound()
     {
         if (BtnType == click_state.p_up &&
             PlayerPrefs.GetInt("sound") == 1)
-            ((AudioSource) this.GetComponent<AudioSource>()).PlayOneShot(swipeSound);
+            GetComponent<AudioSource>().PlayOneShot(swipeSound);
     }
 
     public virtual void Start()
@@ -76,9 +76,9 @@ public class FlagSelector : MonoBehaviour
 
         op_flage_no = PlayerPrefs.GetInt("oppentsteam");
 
-        playerflages_guitexture.texture = (Texture) flages_texture2d[p_flage_no];
+        playerflages_guitexture.texture = flages_texture2d[p_flage_no];
 
-        oppontflages_guitexture.texture = (Texture) flages_texture2d[op_flage_no];
+        oppontflages_guitexture.texture = flages_texture2d[op_flage_no];
     }
 
     public virtual void Update()
@@ -92,7 +92,7 @@ public class FlagSelector : MonoBehaviour
             case click_state_player.up:
                 if (!(GameObject.Find("selectionmenu/player").GetComponent<Animation>().IsPlaying("player_out")))
                 {
-                    playerflages_guitexture.texture = (Texture) flages_texture2d[p_flage_no];
+                    playerflages_guitexture.texture = flages_texture2d[p_flage_no];
 
                     GameObject.Find("selectionmenu/player").GetComponent<Animation>().Play("player_in");
 
@@ -116,7 +116,7 @@ public class FlagSelector : MonoBehaviour
             case click_state_oppont.up:
                 if (!(GameObject.Find("selectionmenu/opponent").GetComponent<Animation>().IsPlaying("opponent_out")))
                 {
-                    oppontflages_guitexture.texture = (Texture) flages_texture2d[op_flage_no];
+                    oppontflages_guitexture.texture = flages_texture2d[op_flage_no];
 
                     GameObject.Find("selectionmenu/opponent").GetComponent<Animation>().Play("opponent_in");
 

@@ -36,14 +36,14 @@ public class MainMenuButton : MonoBehaviour
     public virtual void btn_sound()
     {
         if (PlayerPrefs.GetInt("sound") == 1)
-            ((AudioSource) this.GetComponent<AudioSource>()).PlayOneShot(click_BtnSound);
+            GetComponent<AudioSource>().PlayOneShot(click_BtnSound);
     }
 
     public virtual void swipe_sound()
     {
         if (BtnType == Btns.Play &&
             PlayerPrefs.GetInt("sound") == 1)
-            ((AudioSource) this.GetComponent<AudioSource>()).PlayOneShot(swipeSound);
+            GetComponent<AudioSource>().PlayOneShot(swipeSound);
     }
 
     public virtual void Update()
@@ -54,23 +54,23 @@ public class MainMenuButton : MonoBehaviour
 
             Touch[] touches = Input.touches;
 
-            for (int count = ((Array) touches).Length; i < count; i++)
+            for (int count = touches.Length; i < count; i++)
             {
                 if (touches[i].phase == TouchPhase.Began &&
-                    level_guitexture.HitTest((Vector3) Input.touches[i].position))
+                    level_guitexture.HitTest(Input.touches[i].position))
                 {
-                    level_guitexture.texture = (Texture) level_tex2d[1];
+                    level_guitexture.texture = level_tex2d[1];
 
                     btn_sound();
                 }
 
                 if (touches[i].phase == TouchPhase.Ended)
                 {
-                    if (level_guitexture.HitTest((Vector3) Input.touches[i].position))
+                    if (level_guitexture.HitTest(Input.touches[i].position))
                         StartCoroutine(action_up());
 
 
-                    level_guitexture.texture = (Texture) level_tex2d[0];
+                    level_guitexture.texture = level_tex2d[0];
                 }
             }
         }
@@ -79,12 +79,12 @@ public class MainMenuButton : MonoBehaviour
     public virtual void OnMouseEnter()
     {
         btn_sound();
-        level_guitexture.texture = (Texture) level_tex2d[1];
+        level_guitexture.texture = level_tex2d[1];
     }
 
     public virtual void OnMouseExit()
     {
-        level_guitexture.texture = (Texture) level_tex2d[0];
+        level_guitexture.texture = level_tex2d[0];
     }
 
     public virtual void OnMouseUp()
@@ -95,7 +95,7 @@ public class MainMenuButton : MonoBehaviour
 
     public virtual IEnumerator action_up()
     {
-        yield return new WaitForSeconds((float) 1);
+        yield return new WaitForSeconds(1);
 
         switch (BtnType)
         {

@@ -37,13 +37,13 @@ public class arrow : MonoBehaviour
     {
         level_no = PlayerPrefs.GetInt("evirnment");
 
-        gui_scene.texture = (Texture) tex_scene[level_no];
+        gui_scene.texture = tex_scene[level_no];
     }
 
     public virtual void btn_sound()
     {
         if (PlayerPrefs.GetInt("sound") == 1)
-            ((AudioSource) this.GetComponent<AudioSource>()).PlayOneShot(click_ArrowsSound);
+            GetComponent<AudioSource>().PlayOneShot(click_ArrowsSound);
     }
 
     public virtual void Update()
@@ -54,22 +54,22 @@ public class arrow : MonoBehaviour
 
             Touch[] touches = Input.touches;
 
-            for (int count = ((Array) touches).Length; i < count; i++)
+            for (int count = touches.Length; i < count; i++)
             {
                 if (touches[i].phase == TouchPhase.Began &&
-                    gui_arrow.HitTest((Vector3) Input.touches[i].position))
+                    gui_arrow.HitTest(Input.touches[i].position))
                 {
                     btn_sound();
-                    gui_arrow.texture = (Texture) level_tex2d[1];
+                    gui_arrow.texture = level_tex2d[1];
                 }
 
                 if (touches[i].phase == TouchPhase.Ended)
                 {
-                    if (gui_arrow.HitTest((Vector3) Input.touches[i].position))
+                    if (gui_arrow.HitTest(Input.touches[i].position))
                         action_up();
 
 
-                    gui_arrow.texture = (Texture) level_tex2d[0];
+                    gui_arrow.texture = level_tex2d[0];
                 }
             }
         }
@@ -77,12 +77,12 @@ public class arrow : MonoBehaviour
 
     public virtual void OnMouseEnter()
     {
-        gui_arrow.texture = (Texture) level_tex2d[1];
+        gui_arrow.texture = level_tex2d[1];
     }
 
     public virtual void OnMouseExit()
     {
-        gui_arrow.texture = (Texture) level_tex2d[0];
+        gui_arrow.texture = level_tex2d[0];
     }
 
     public virtual void OnMouseUp()
@@ -96,7 +96,7 @@ public class arrow : MonoBehaviour
         switch (ArrowsType)
         {
             case Arrows.Next:
-                if (level_no < ((Array) tex_scene).Length - 1)
+                if (level_no < tex_scene.Length - 1)
                     level_no++;
 
 
@@ -109,7 +109,7 @@ public class arrow : MonoBehaviour
                 break;
         }
 
-        gui_scene.texture = (Texture) tex_scene[level_no];
+        gui_scene.texture = tex_scene[level_no];
 
         PlayerPrefs.SetInt("evirnment", level_no);
     }

@@ -13,7 +13,7 @@ public partial class call_particals : MonoBehaviour{
 	public virtual  void  OnTriggerEnter ( Collider  other  ){
 		if ((other.GetComponent<Collider>()).tag == "ball"){
 			GameObject partical_ = null;
-			partical_ = (GameObject)(GameObject)UnityEngine.Object.Instantiate(particals_frb, transform.position, transform.rotation);
+			partical_ = (GameObject)UnityEngine.Object.Instantiate(particals_frb, transform.position, transform.rotation);
       (other.GetComponent<Collider>()).tag = "default";
 			GameObject.Find("bowlingPanelModel").SendMessage("setscore", scores);
       if (PlayerPrefs.GetInt("sound") == 1)
@@ -21,7 +21,7 @@ public partial class call_particals : MonoBehaviour{
 			if (scores == 100)
 				GameObject.Find("Main Camera").GetComponent<Animation>().Play("cameravibrator");
 			if (cylinger_no == throwAllBall.no_extraball){
-				partical_ = (GameObject)(GameObject)UnityEngine.Object.Instantiate(particals_extra, transform.position, transform.rotation);
+				partical_ = (GameObject)UnityEngine.Object.Instantiate(particals_extra, transform.position, transform.rotation);
 				GameObject.Find("bowlingPanelModel").SendMessage("increaseball");
 				GameObject.Find("gui_extraball").GetComponent<Animation>().Play("ani extraball");
 			}

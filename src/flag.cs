@@ -8,6 +8,6 @@ public class flag : MonoBehaviour
 
     public virtual void resetflage()
     {
-        ((GUITexture) this.GetComponent<GUITexture>()).texture = (Texture) flages_texture2d[PlayerPrefs.GetInt("playerteam")];
+        GetComponent<GUITexture>().texture = flages_texture2d[PlayerPrefs.GetInt("playerteam")];
     }
 }

@@ -61,7 +61,7 @@ public class menubtns : MonoBehaviour
     public virtual void btn_sound()
     {
         if (PlayerPrefs.GetInt("sound") == 1)
-            ((AudioSource) this.GetComponent<AudioSource>()).PlayOneShot(click_BtnSound);
+            GetComponent<AudioSource>().PlayOneShot(click_BtnSound);
 
         Debug.Log("PlayerPrefs.GetInt(Speaker)   = " +
                   PlayerPrefs.GetInt("Speaker"));
@@ -75,18 +75,18 @@ public class menubtns : MonoBehaviour
 
             Touch[] touches = Input.touches;
 
-            for (int count = ((Array) touches).Length; i < count; i++)
+            for (int count = touches.Length; i < count; i++)
             {
                 if (touches[i].phase == TouchPhase.Began &&
-                    level_guitexture.HitTest((Vector3) Input.touches[i].position))
+                    level_guitexture.HitTest(Input.touches[i].position))
                 {
                     btn_sound();
-                    level_guitexture.texture = (Texture) level_tex2d[1];
+                    level_guitexture.texture = level_tex2d[1];
                 }
 
                 if (touches[i].phase == TouchPhase.Ended)
                 {
-                    level_guitexture.texture = (Texture) level_tex2d[0];
+                    level_guitexture.texture = level_tex2d[0];
                 }
             }
         }
@@ -105,14 +105,14 @@ public class menubtns : MonoBehaviour
         if (!IsMobile())
         {
             btn_sound();
-            level_guitexture.texture = (Texture) level_tex2d[1];
+            level_guitexture.texture = level_tex2d[1];
         }
     }
 
     public virtual void OnMouseExit()
     {
         if (!IsMobile())
-            level_guitexture.texture = (Texture) level_tex2d[0];
+            level_guitexture.texture = level_tex2d[0];
     }
 
     public virtual void OnMouseUp()
@@ -125,7 +125,7 @@ public class menubtns : MonoBehaviour
         switch (BtnType)
         {
             case Btn.Play:
-                ((GameObject) this.gameobject).active = true;
+                gameobject.active = true;
 
                 Application.LoadLevel("levelselection");
 
@@ -135,7 +135,7 @@ public class menubtns : MonoBehaviour
 
                 break;
             case Btn.Score:
-                ((GameObject) this.gameobject).active = true;
+                gameobject.active = true;
 
                 is_child_window_show = true;
 
@@ -143,7 +143,7 @@ public class menubtns : MonoBehaviour
 
                 break;
             case Btn.Credit:
-                ((GameObject) this.gameobject).active = true;
+                gameobject.active = true;
 
                 is_child_window_show = true;
 
@@ -159,7 +159,7 @@ public class menubtns : MonoBehaviour
 
                 break;
             case Btn.play_sinple_player:
-                ((GameObject) this.gameobject).active = true;
+                gameobject.active = true;
 
                 set_score.play_status = Status.Single_player;
 
@@ -167,7 +167,7 @@ public class menubtns : MonoBehaviour
 
                 break;
             case Btn.play_double_player:
-                ((GameObject) this.gameobject).active = true;
+                gameobject.active = true;
 
                 set_score.play_status = Status.Double_player;
 
@@ -175,25 +175,25 @@ public class menubtns : MonoBehaviour
 
                 break;
             case Btn.select_gamemode:
-                ((GameObject) this.gameobject).active = true;
+                gameobject.active = true;
 
                 Application.LoadLevel("Select_player_mode");
 
                 break;
             case Btn.Back:
-                ((GameObject) this.gameobject).active = true;
+                gameobject.active = true;
 
                 Application.LoadLevel("MAIN_menu");
 
                 break;
             case Btn.ok:
-                ((GameObject) this.gameobject).active = true;
+                gameobject.active = true;
 
                 Application.LoadLevel("MAIN_menu");
 
                 break;
             case Btn.Shop:
-                ((GameObject) this.gameobject).active = true;
+                gameobject.active = true;
 
                 Application.LoadLevel("Select_scene");
 

@@ -11,7 +11,7 @@ public class musicplay : MonoBehaviour
 
     public virtual void Start()
     {
-        ((AudioSource) this.GetComponent<AudioSource>()).Stop();
+        GetComponent<AudioSource>().Stop();
 
         music_on();
     }
@@ -19,14 +19,14 @@ public class musicplay : MonoBehaviour
     public virtual void music_on()
     {
         if (PlayerPrefs.GetInt("sound") == 1)
-            ((AudioSource) this.GetComponent<AudioSource>()).Play();
-         else            ((AudioSource) this.GetComponent<AudioSource>()).Stop();
+            GetComponent<AudioSource>().Play();
+         else            GetComponent<AudioSource>().Stop();
     }
 
     public virtual void music_off()
     {
         if (PlayerPrefs.GetInt("sound") == 0)
-            ((AudioSource) this.GetComponent<AudioSource>()).Stop();
+            GetComponent<AudioSource>().Stop();
     }
 
     public virtual void Main()

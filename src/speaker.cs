@@ -26,7 +26,7 @@ public class speaker : MonoBehaviour
 
         if (PlayerPrefs.GetInt("sound") == 1)
         {
-            guitexture.texture = (Texture) level_tex2d[0];
+            guitexture.texture = level_tex2d[0];
 
             Debug.Log("soundonn");
 
@@ -34,7 +34,7 @@ public class speaker : MonoBehaviour
         }
          else
         {
-            guitexture.texture = (Texture) level_tex2d[1];
+            guitexture.texture = level_tex2d[1];
 
             Debug.Log("soundoff");
 
@@ -45,8 +45,8 @@ public class speaker : MonoBehaviour
     public virtual void Bg_MusicPlay()
     {
         if (PlayerPrefs.GetInt("sound") == 1)
-            ((AudioSource) this.GetComponent<AudioSource>()).Play();
-         else            ((AudioSource) this.GetComponent<AudioSource>()).Stop();
+            GetComponent<AudioSource>().Play();
+         else            GetComponent<AudioSource>().Stop();
     }
 
     public virtual void OnMouseUp()
@@ -54,21 +54,21 @@ public class speaker : MonoBehaviour
         if (!menubtns.is_child_window_show)
             if (PlayerPrefs.GetInt("sound") == 1)
             {
-                guitexture.texture = (Texture) level_tex2d[1];
+                guitexture.texture = level_tex2d[1];
 
                 PlayerPrefs.SetInt("sound", 0);
 
                 GameObject.Find("Music").SendMessage("set_music_off");
 
-                ((AudioSource) this.GetComponent<AudioSource>()).Stop();
+                GetComponent<AudioSource>().Stop();
             }
              else
             {
-                guitexture.texture = (Texture) level_tex2d[0];
+                guitexture.texture = level_tex2d[0];
 
                 PlayerPrefs.SetInt("sound", 1);
 
-                ((AudioSource) this.GetComponent<AudioSource>()).PlayOneShot(click_BtnSound);
+                GetComponent<AudioSource>().PlayOneShot(click_BtnSound);
 
                 GameObject.Find("Music").SendMessage("set_music_on");
             }

@@ -95,7 +95,7 @@ public partial class throwAllBall : MonoBehaviour{
 		else if (PlayerPrefs.GetInt("levelselect") == 15)
 			totalball = 26;
       is_pause = false;
-		((TextMesh)(text_totalball.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(String.Empty, totalball);
+		text_totalball.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(String.Empty, totalball);
 		no_ticket = UnityEngine.Random.Range(2, 6);
 		while ((((no_ticket == randdom_multiple) || (no_ticket == no_extraball))))
 			no_ticket = UnityEngine.Random.Range(2, 6);
@@ -108,41 +108,41 @@ public partial class throwAllBall : MonoBehaviour{
 	public virtual  void  setscore ( int scr  ){
 		score += (scr * no_multiple);
 		if (PlayerPrefs.GetInt("levelselect") == 1)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/200");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/200");
 		if (PlayerPrefs.GetInt("levelselect") == 2)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/350");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/350");
 		if (PlayerPrefs.GetInt("levelselect") == 3)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/400");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/400");
 		if (PlayerPrefs.GetInt("levelselect") == 4)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/550");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/550");
 		if (PlayerPrefs.GetInt("levelselect") == 5)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/600");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/600");
 		if (PlayerPrefs.GetInt("levelselect") == 6)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/750");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/750");
 		if (PlayerPrefs.GetInt("levelselect") == 7)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/800");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/800");
 		if (PlayerPrefs.GetInt("levelselect") == 8)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/900");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/900");
     if (PlayerPrefs.GetInt("levelselect") == 9)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/1000");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/1000");
 		if (PlayerPrefs.GetInt("levelselect") == 10)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/1200");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/1200");
 		if (PlayerPrefs.GetInt("levelselect") == 11)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/1500");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/1500");
 		if (PlayerPrefs.GetInt("levelselect") == 12)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/1600");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/1600");
 		if (PlayerPrefs.GetInt("levelselect") == 13)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/1750");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/1750");
 		if (PlayerPrefs.GetInt("levelselect") == 14)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/1900");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/1900");
 		if (PlayerPrefs.GetInt("levelselect") == 15)
-			((TextMesh)(text_score.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/2000");
+			text_score.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, score), "/2000");
 		return;
 	}
 
 	public virtual  void  increaseball (){
 		totalball++;
-		((TextMesh)(text_totalball.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(String.Empty, totalball);
+		text_totalball.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(String.Empty, totalball);
 		extraball.active = false;
 		no_extraball = 50;
 		return;
@@ -159,7 +159,7 @@ public partial class throwAllBall : MonoBehaviour{
 
 	public virtual  void  scoremultiple (){
 		no_multiple++;
-		((TextMesh)(text_multiple.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, no_multiple), "x");
+		text_multiple.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, no_multiple), "x");
 		extra_multiple.active = false;
 		randdom_multiple = 50;
 		return;
@@ -280,7 +280,7 @@ public partial class throwAllBall : MonoBehaviour{
 					if (!is_gameover){
 						UnityEngine.Debug.Log("fire  =  ");
 						totalball--;
-						((TextMesh)(text_totalball.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition(String.Empty, totalball);
+						text_totalball.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(String.Empty, totalball);
 						if (totalball <= 0){
 							is_gameover = true;
 							UnityEngine.Debug.Log("Gameover");
@@ -288,7 +288,7 @@ public partial class throwAllBall : MonoBehaviour{
 						}
 						GameObject go;
 						go = null;
-						go = (GameObject)(GameObject)UnityEngine.Object.Instantiate(ball, start_position, transform.rotation);
+						go = (GameObject)UnityEngine.Object.Instantiate(ball, start_position, transform.rotation);
 						go.GetComponent<Renderer>().material = ball_mat[PlayerPrefs.GetInt("current ball")];
 						go.GetComponent<Rigidbody>().AddForce((hit.point - transform.position) * power);
 						go.GetComponent<Rigidbody>().velocity = Vector3.forward * speed;
