@@ -12,12 +12,10 @@ public partial class Rotate : MonoBehaviour{
 	public virtual void Update (){
 		float angleY = transform.rotation.eulerAngles.y + (speed * Time.deltaTime);
 		Quaternion rotation = transform.rotation;
-		Vector3 euler = (rotation).eulerAngles;
-		float newY = euler.y = angleY;
-		Vector3 newEuler;
-		rotation.eulerAngles = newEuler = euler;
-		Quaternion newRotation;
-		transform.rotation = newRotation = rotation;
+		Vector3 euler = rotation.eulerAngles;
+		euler.y = angleY;
+		rotation.eulerAngles = euler;
+		transform.rotation = rotation;
 		return;
 	}
     public virtual  void  Main (){}

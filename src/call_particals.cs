@@ -12,8 +12,7 @@ public partial class call_particals : MonoBehaviour{
 	public virtual  void  Update (){}
 	public virtual  void  OnTriggerEnter ( Collider  other  ){
 		if ((other.GetComponent<Collider>()).tag == "ball"){
-			GameObject partical_ = null;
-			partical_ = (GameObject)UnityEngine.Object.Instantiate(particals_frb, transform.position, transform.rotation);
+			UnityEngine.Object.Instantiate(particals_frb, transform.position, transform.rotation);
       (other.GetComponent<Collider>()).tag = "default";
 			GameObject.Find("bowlingPanelModel").SendMessage("setscore", scores);
       if (PlayerPrefs.GetInt("sound") == 1)
@@ -21,7 +20,7 @@ public partial class call_particals : MonoBehaviour{
 			if (scores == 100)
 				GameObject.Find("Main Camera").GetComponent<Animation>().Play("cameravibrator");
 			if (cylinger_no == throwAllBall.no_extraball){
-				partical_ = (GameObject)UnityEngine.Object.Instantiate(particals_extra, transform.position, transform.rotation);
+				UnityEngine.Object.Instantiate(particals_extra, transform.position, transform.rotation);
 				GameObject.Find("bowlingPanelModel").SendMessage("increaseball");
 				GameObject.Find("gui_extraball").GetComponent<Animation>().Play("ani extraball");
 			}

@@ -190,65 +190,63 @@ public partial class throwAllBall : MonoBehaviour{
 	}
 
 	public virtual void Update (){
-    bool bn = true;
-		if ((PlayerPrefs.GetInt("levelselect") == 1) && ((score >= 200) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 1) && ((score >= 200) && onetime)){
 			onetime = false;
 			completed();
 		}
-		if ((PlayerPrefs.GetInt("levelselect") == 2) && ((score >= 350) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 2) && ((score >= 350) && onetime)){
 			onetime = false;
 			completed();
 		}
-    if ((PlayerPrefs.GetInt("levelselect") == 3) && ((score >= 400) && (onetime == bn))){
+    if ((PlayerPrefs.GetInt("levelselect") == 3) && ((score >= 400) && onetime)){
 			onetime = false;
 			completed();
 		}
-		if ((PlayerPrefs.GetInt("levelselect") == 4) && ((score >= 550) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 4) && ((score >= 550) && onetime)){
 			onetime = false;
 			completed();
 		}
-		if ((PlayerPrefs.GetInt("levelselect") == 5) && ((score >= 600) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 5) && ((score >= 600) && onetime)){
 			onetime = false;
 			completed();
 		}
-		if ((PlayerPrefs.GetInt("levelselect") == 6) && ((score >= 750) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 6) && ((score >= 750) && onetime)){
 			onetime = false;
 			completed();
 		}
-		if ((PlayerPrefs.GetInt("levelselect") == 7) && ((score >= 800) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 7) && ((score >= 800) && onetime)){
 			onetime = false;
 			completed();
 		}
-		if ((PlayerPrefs.GetInt("levelselect") == 8) && ((score >= 900) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 8) && ((score >= 900) && onetime)){
 			onetime = false;
 			completed();
 		}
-		if ((PlayerPrefs.GetInt("levelselect") == 9) && ((score >= 1000) && (onetime == bn))){
-			onetime = false;
-			onetime = false;
-			completed();
-		}
-		if ((PlayerPrefs.GetInt("levelselect") == 10) && ((score >= 1200) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 9) && ((score >= 1000) && onetime)){
 			onetime = false;
 			completed();
 		}
-		if ((PlayerPrefs.GetInt("levelselect") == 11) && ((score >= 1500) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 10) && ((score >= 1200) && onetime)){
 			onetime = false;
 			completed();
 		}
-		if ((PlayerPrefs.GetInt("levelselect") == 12) && ((score >= 1600) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 11) && ((score >= 1500) && onetime)){
 			onetime = false;
 			completed();
 		}
-		if ((PlayerPrefs.GetInt("levelselect") == 13) && ((score >= 1750) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 12) && ((score >= 1600) && onetime)){
 			onetime = false;
 			completed();
 		}
-		if ((PlayerPrefs.GetInt("levelselect") == 14) && ((score >= 1900) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 13) && ((score >= 1750) && onetime)){
 			onetime = false;
 			completed();
 		}
-		if ((PlayerPrefs.GetInt("levelselect") == 15) && ((score >= 2000) && (onetime == bn))){
+		if ((PlayerPrefs.GetInt("levelselect") == 14) && ((score >= 1900) && onetime)){
+			onetime = false;
+			completed();
+		}
+		if ((PlayerPrefs.GetInt("levelselect") == 15) && ((score >= 2000) && onetime)){
 			onetime = false;
 			completed();
 		}
@@ -270,11 +268,9 @@ public partial class throwAllBall : MonoBehaviour{
 			}
 			if ((Input.GetButtonUp("Fire1")) && (isBallTouch)){
 				z_up = (int)hit.point.z;
-				int z = y_point;
 				Vector3 targetPoint = hit.point;
-				float targetY = targetPoint.y = z;
-				Vector3 newPoint;
-				hit.point = newPoint = targetPoint;
+				targetPoint.y = y_point;
+				hit.point = targetPoint;
 				UnityEngine.Debug.Log("mouseup  =  ");
 				if ((z_up - z_down) > 3){
 					if (!is_gameover){
@@ -286,9 +282,7 @@ public partial class throwAllBall : MonoBehaviour{
 							UnityEngine.Debug.Log("Gameover");
 							StartCoroutine(is_gameovers());
 						}
-						GameObject go;
-						go = null;
-						go = (GameObject)UnityEngine.Object.Instantiate(ball, start_position, transform.rotation);
+						GameObject go = (GameObject)UnityEngine.Object.Instantiate(ball, start_position, transform.rotation);
 						go.GetComponent<Renderer>().material = ball_mat[PlayerPrefs.GetInt("current ball")];
 						go.GetComponent<Rigidbody>().AddForce((hit.point - transform.position) * power);
 						go.GetComponent<Rigidbody>().velocity = Vector3.forward * speed;
