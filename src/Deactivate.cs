@@ -14,6 +14,4 @@ public partial class Deactivate : MonoBehaviour{
 			gameObject.active = false;
 		return;
 	}
-    public virtual  void  Main (){}
-
 }

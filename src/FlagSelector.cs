@@ -42,10 +42,6 @@ public class FlagSelector : MonoBehaviour
         	state_oppont = click_state_oppont.Default;
     }
 
-    static FlagSelector()
-    {
-    }
-
     public virtual void btn_sound()
     {
         if (PlayerPrefs.GetInt("sound") == 1)
@@ -286,10 +282,6 @@ public class FlagSelector : MonoBehaviour
         }
 
         return isMobile;
-    }
-
-    public virtual void Main()
-    {
     }
 }
 

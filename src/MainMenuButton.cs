@@ -136,10 +136,6 @@ public class MainMenuButton : MonoBehaviour
 
         return isMobile;
     }
-
-    public virtual void Main()
-    {
-    }
 }
 
 

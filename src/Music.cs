@@ -27,7 +27,4 @@ public partial class Music : MonoBehaviour{
 		GetComponent<AudioSource>().Stop();
 		return;
 	}
-
-  public virtual  void  Main (){}
-
 }

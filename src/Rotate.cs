@@ -18,6 +18,4 @@ public partial class Rotate : MonoBehaviour{
 		transform.rotation = rotation;
 		return;
 	}
-    public virtual  void  Main (){}
-
 }

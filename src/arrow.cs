@@ -29,10 +29,6 @@ public class arrow : MonoBehaviour
         	ArrowsType = Arrows.Next;
     }
 
-    static arrow()
-    {
-    }
-
     public virtual void Start()
     {
         level_no = PlayerPrefs.GetInt("evirnment");
@@ -124,10 +120,6 @@ public class arrow : MonoBehaviour
         }
 
         return isMobile;
-    }
-
-    public virtual void Main()
-    {
     }
 }
 

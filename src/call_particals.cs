@@ -34,6 +34,4 @@ public partial class call_particals : MonoBehaviour{
 		}
 		return;
 	}
-
-	public virtual  void  Main (){}
 }

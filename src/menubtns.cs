@@ -37,10 +37,6 @@ public class menubtns : MonoBehaviour
         	BtnType = Btn.Play;
     }
 
-    static menubtns()
-    {
-    }
-
     public virtual void Start()
     {
         is_child_window_show = false;
@@ -237,10 +233,6 @@ public class menubtns : MonoBehaviour
         }
 
         return isMobile;
-    }
-
-    public virtual void Main()
-    {
     }
 }
 

@@ -5,10 +5,6 @@ using Boo.Lang.Runtime;
 [Serializable]
 public class musicplay : MonoBehaviour
 {
-    public musicplay()
-    {
-    }
-
     public virtual void Start()
     {
         GetComponent<AudioSource>().Stop();
@@ -27,9 +23,5 @@ public class musicplay : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("sound") == 0)
             GetComponent<AudioSource>().Stop();
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -11,10 +11,6 @@ public class speaker : MonoBehaviour
 
     public AudioClip click_BtnSound;
 
-    public speaker()
-    {
-    }
-
     public virtual void Start()
     {
         if (!(PlayerPrefs.HasKey("sound")))
@@ -72,9 +68,5 @@ public class speaker : MonoBehaviour
 
                 GameObject.Find("Music").SendMessage("set_music_on");
             }
-    }
-
-    public virtual void Main()
-    {
     }
 }

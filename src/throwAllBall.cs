@@ -392,6 +392,4 @@ public partial class throwAllBall : MonoBehaviour{
 		GameObject.Find("Main Camera").transform.position = new Vector3(2.483471f, 35.48146f, -24.60332f);
 		GameObject.Find("Cube").SendMessage("destroy_pin");
 	}
-    public virtual  void  Main (){}
-
 }
